@@ -1,0 +1,110 @@
+using RepositoryPattern.Core.DomainObjecs;
+using RepositoryPattern.XMLSource;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace RepositoryPattern.Repository
+{
+    /// <summary>
+    /// In-memory store over an XMLSet. The set is always built from the file name, whatever
+    /// TContext is.
+    /// </summary>
+    public class XMLRepositoryBase<TContext, TEntity, TKey> : IRepository<TEntity, TKey> where TContext : XMLSet<TEntity> where TEntity : class
+    {
+        private XMLSet<TEntity> m_context;
+        public XMLRepositoryBase(string fileName)
+        {
+            m_context = new XMLSet<TEntity>(fileName);
+        }
+        #region Commands
+        public bool Delete(TKey id)
+        {
+            try
+            {
+                var list = m_context.Data as List<IEntity<TKey>>;
+                list.Remove(list.First(f => f.Id.Equals(id)));
+                m_context.Data = list as ICollection<TEntity>;
+                return true;
+            }
+            catch (Exception)
+            {
+
+                return false;
+            }
+        }
+
+
+        /// <summary>
+        /// The predicate runs in memory over the loaded data. On failure this returns null, not an
+        /// empty list as the EF store does.
+        /// </summary>
+        public ICollection<TEntity> Find(Expression<Func<TEntity, bool>> predicate)
+        {
+            try
+            {
+                var list = m_context.Data.AsQueryable().Where(predicate).ToList();
+                return list;
+            }
+            catch (Exception exp)
+            {
+                return null;
+            }
+        }
+
+        public TEntity Get(TKey id)
+        {
+            try
+            {
+                var list = m_context.Data as List<IEntity<TKey>>;
+                var model = list.FirstOrDefault(f => f.Id.Equals(id)) as TEntity;
+                return model;
+            }
+            catch (Exception exp)
+            {
+                return default(TEntity);
+            }
+        }
+
+        public ICollection<TEntity> GetAll()
+        {
+            return m_context.Data;
+        }
+
+        public TKey Insert(TEntity model)
+        {
+            var list = m_context.Data;
+            list.Add(model);
+            m_context.Data = list;
+            return default(TKey);
+        }
+
+        /// <summary>
+        /// Same as Delete, so both stores offer Remove and Delete with one result.
+        /// </summary>
+        public bool Remove(TKey id)
+        {
+            return Delete(id);
+        }
+        public bool Update(TEntity model)
+        {
+            try
+            {
+                var imodel = model as IEntity<TKey>;
+                var list = m_context.Data as List<IEntity<TKey>>;
+                // Remove then Add replaces the record with the same Id. If no record matches,
+                // Remove gets null and the model is only added.
+                list.Remove(list.FirstOrDefault(f => f.Id.Equals(imodel.Id)));
+                list.Add(imodel);
+                m_context.Data = list as ICollection<TEntity>;
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+        #endregion
+    }
+}
