@@ -23,9 +23,9 @@ namespace RepositoryPattern.Repository
         {
             try
             {
-                var list = m_context.Data as List<IEntity<TKey>>;
-                list.Remove(list.First(f => f.Id.Equals(id)));
-                m_context.Data = list as ICollection<TEntity>;
+                var list = m_context.Data;
+                list.Remove(list.First(f => ((IEntity<TKey>)f).Id.Equals(id)));
+                m_context.Data = list;
                 return true;
             }
             catch (Exception)
@@ -57,8 +57,8 @@ namespace RepositoryPattern.Repository
         {
             try
             {
-                var list = m_context.Data as List<IEntity<TKey>>;
-                var model = list.FirstOrDefault(f => f.Id.Equals(id)) as TEntity;
+                var list = m_context.Data;
+                var model = list.FirstOrDefault(f => ((IEntity<TKey>)f).Id.Equals(id));
                 return model;
             }
             catch (Exception exp)
@@ -77,7 +77,7 @@ namespace RepositoryPattern.Repository
             var list = m_context.Data;
             list.Add(model);
             m_context.Data = list;
-            return default(TKey);
+            return ((IEntity<TKey>)model).Id;
         }
 
         /// <summary>
@@ -92,12 +92,12 @@ namespace RepositoryPattern.Repository
             try
             {
                 var imodel = model as IEntity<TKey>;
-                var list = m_context.Data as List<IEntity<TKey>>;
+                var list = m_context.Data;
                 // Remove then Add replaces the record with the same Id. If no record matches,
                 // Remove gets null and the model is only added.
-                list.Remove(list.FirstOrDefault(f => f.Id.Equals(imodel.Id)));
-                list.Add(imodel);
-                m_context.Data = list as ICollection<TEntity>;
+                list.Remove(list.FirstOrDefault(f => ((IEntity<TKey>)f).Id.Equals(imodel.Id)));
+                list.Add(model);
+                m_context.Data = list;
                 return true;
             }
             catch (Exception)
