@@ -15,14 +15,13 @@ namespace RepositoryPattern.Tests
     {
         protected abstract IStudentRepository NewRepository();
 
-        private IStudentRepository WithStudents(params string[] names)
+        private void WithStudents(params string[] names)
         {
             var repository = NewRepository();
             for (var i = 0; i < names.Length; i++)
             {
                 repository.Insert(new Student { Id = i + 1, Name = names[i] });
             }
-            return repository;
         }
 
         [SkippableFact]
