@@ -9,9 +9,10 @@ namespace RepositoryPattern.Repository
 {
     /// <summary>
     /// Base for Entity Framework stores. Each command saves at once and turns any exception into
-    /// false, an empty list or default, so callers never see the exception itself.
+    /// false, an empty list or default, so callers never see the exception itself. Dispose
+    /// disposes the context only when the repository made it.
     /// </summary>
-    public abstract class EFRepositoryBase<TContext, TEntity, TKey> : IRepository<TEntity, TKey> where TContext : DbContext where TEntity : class
+    public abstract class EFRepositoryBase<TContext, TEntity, TKey> : IRepository<TEntity, TKey>, IDisposable where TContext : DbContext where TEntity : class
     {
         #region Constractor
         /// <summary>
@@ -21,6 +22,7 @@ namespace RepositoryPattern.Repository
         public EFRepositoryBase()
         {
             m_dbContext = (DbContext)Activator.CreateInstance(typeof(TContext));
+            m_ownsContext = true;
         }
         public EFRepositoryBase(DbContext context)
         {
@@ -148,8 +150,17 @@ namespace RepositoryPattern.Repository
             return m_dbContext.Set<TEntity>();
         }
 
+        public void Dispose()
+        {
+            if (m_ownsContext)
+            {
+                m_dbContext.Dispose();
+            }
+        }
+
         #region Defaults
         private readonly DbContext m_dbContext;
+        private readonly bool m_ownsContext;
         #endregion
     }
 }
