@@ -55,8 +55,7 @@ namespace RepositoryPattern.Repository
             {
                 // ToList runs the query before returning. Any failure gives an empty list, so an
                 // empty result can also mean an error.
-                var result = GetSet().Where(predicate).ToList();
-                return result;
+                return GetSet().Where(predicate).ToList();
             }
             catch (Exception ex)
             {
@@ -70,8 +69,7 @@ namespace RepositoryPattern.Repository
             {
                 // DbSet.Find looks in tracked entities before the database. It returns null when
                 // nothing matches.
-                var retVal = GetSet().Find(id);
-                return retVal;
+                return GetSet().Find(id);
             }
             catch (Exception exp)
             {
@@ -83,8 +81,7 @@ namespace RepositoryPattern.Repository
         {
             try
             {
-                var retVal = GetSet().ToList();
-                return retVal;
+                return GetSet().ToList();
             }
             catch (Exception ex)
             {
