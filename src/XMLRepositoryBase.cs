@@ -44,8 +44,7 @@ namespace RepositoryPattern.Repository
         {
             try
             {
-                var list = m_context.Data.AsQueryable().Where(predicate).ToList();
-                return list;
+                return m_context.Data.AsQueryable().Where(predicate).ToList();
             }
             catch (Exception exp)
             {
@@ -57,9 +56,7 @@ namespace RepositoryPattern.Repository
         {
             try
             {
-                var list = m_context.Data;
-                var model = list.FirstOrDefault(f => ((IEntity<TKey>)f).Id.Equals(id));
-                return model;
+                return m_context.Data.FirstOrDefault(f => ((IEntity<TKey>)f).Id.Equals(id));
             }
             catch (Exception exp)
             {
